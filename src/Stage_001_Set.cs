@@ -46,10 +46,7 @@ public class Stage_001_Set : MonoBehaviour
 	public int[] Mission_Cube_Cube_003 = new int[60];
 	public int[] Mission_Cube_Cube_004 = new int[60];
 	
-	/// <summary>
-	/// Reward_Load_Data uses indices 0 to 5, so the inspector must set this array to six entries.
-	/// </summary>
-	public GameObject[] Label_Set_Reward = new GameObject[4];
+	public GameObject[] Label_Set_Reward = new GameObject[6];
 
 	void Start () 
 	{
