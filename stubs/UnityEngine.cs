@@ -54,7 +54,11 @@ namespace UnityEngine
 			foreach (GameObject g in All.ToList())
 			{
 				if (g.dieAt <= Time.time) Remove(g);
-				else g.components.RemoveAll(c => c.removed = c.dieAt <= Time.time);
+				else
+				{
+					foreach (Component c in g.components.Where(c => c.dieAt <= Time.time)) c.removed = true;
+					g.components.RemoveAll(c => c.removed);
+				}
 			}
 			Key = KeyCode.None;
 			Tap = null;
