@@ -136,7 +136,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
 
-		public static void Destroy(Object obj, float t) { obj.dieAt = Mathf.Min(obj.dieAt, Time.time + t); }
+		public static void Destroy(Object obj, float t) { obj.dieAt = Math.Min(obj.dieAt, Time.time + t); }
 
 		public static void DontDestroyOnLoad(Object target) { ((GameObject)target).kept = true; }
 	}
@@ -427,7 +427,6 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static int Max(int a, int b) { return Math.Max(a, b); }
-		internal static float Min(float a, float b) { return Math.Min(a, b); }
 	}
 
 	public static class Random
