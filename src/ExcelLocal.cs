@@ -58,7 +58,7 @@ public static class ExcelLocal {
 			return string.Empty;
 		}
 		List<string> languageText = myDicList[currentDefaultLanguageKey];
-		// Row positions line up across columns only when every row fills every column.
+		// Every row fills every column, so row positions line up across columns.
 		return languageText[index];
 	}
 
@@ -103,8 +103,10 @@ public static class ExcelLocal {
 		string[,] outputGrid = new string[width + 1, lines.Length + 1];
 		for (int y=0; y<lines.Length; y++) {
 			string[] row = SplitTextLine(lines[y]);
-			for (int x=0; x<row.Length; x++) {
-				outputGrid[x, y] = row[x];
+			// A row with fewer fields than the widest row gets empty cells, so every column keeps
+			// one entry for each row.
+			for (int x=0; x<width; x++) {
+				outputGrid[x, y] = x < row.Length ? row[x] : "";
 				// A doubled quote in a quoted field becomes one quote.
 				outputGrid[x, y] = outputGrid[x, y].Replace("\"\"", "\"");
 

@@ -138,21 +138,20 @@ public class Game_Manager : MonoBehaviour {
 			// Play_Time is only lowered while the state is 1, so pause and the countdown do not
 			// use up time.
 			Play_Time -= Time.deltaTime;
-			// Both the heart check and the time check can fire in one frame; a later check then
-			// overwrites the state and calls the result method again.
 			if(Heart <=0)
 			{
 				GameStation = 10;
 				if(Mission_Type == 1)
 				{
 					// Zeroing the time makes the time-out check below false this frame, so the
-					// mission fail result is not shown twice.
+					// result is not shown, nor the gold added, twice.
 					Play_Time =0;
 					Mission_Result_Fail();
 					Fx_GameOver.Play();
 				}
 				else
 				{
+					Play_Time =0;
 					Game_Result_Set();
 					Fx_GameOver.Play();
 				}

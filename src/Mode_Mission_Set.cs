@@ -16,7 +16,8 @@ public class Mode_Mission_Set : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		Mission_Cursor = PlayerPrefs.GetInt("Stage_Set_"+Stage_Set.ToString("000"));
+		// The saved cursor is 11 once the last mission is reached; that mission stays shown.
+		Mission_Cursor = Mathf.Min(PlayerPrefs.GetInt("Stage_Set_"+Stage_Set.ToString("000")), 10);
 		
 		Label_Mission.text = Mission[Mission_Cursor];
 		Lavel_Mission.text = (Mission_Cursor + 1).ToString() + "级 ";

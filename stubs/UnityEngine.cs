@@ -427,6 +427,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static int Max(int a, int b) { return Math.Max(a, b); }
+		public static int Min(int a, int b) { return Math.Min(a, b); }
 	}
 
 	public static class Random

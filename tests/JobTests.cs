@@ -68,6 +68,10 @@ public class JobTests : Play
 		Restart("Main_Mission");
 		Do("Go_Basic");
 		Assert.Equal("Main_Ready", Scene);
+		Start("Main_Mission", ("Stage_Set_001", 10));
+		Assert.Equal(1, Pref("Cube_004_PlaySet"));
+		Restart("Main_Mission");
+		Assert.Equal("Clear 110 cubes", Text("Label_Mission"));
 	}
 
 	[Fact]

@@ -75,11 +75,12 @@ public class RuleTests : Play
 	}
 
 	[Fact]
-	public void CsvReaderKeepsQuotedCommasAndDoubledQuotes()
+	public void CsvReaderKeepsQuotedCommasDoubledQuotesAndEmptyCells()
 	{
 		Assert.Equal("Clear 10 cubes, fast", ExcelLocal.GetText("MISSION_1", "ENGLISH"));
 		Assert.Equal("Tap \"Start\"", ExcelLocal.GetText("START", "ENGLISH"));
 		Assert.Equal("", ExcelLocal.GetText("TITLE", "KOREAN"));
+		Assert.Equal("", ExcelLocal.GetText("SUBTITLE", "CHINESE"));
 	}
 
 	[Fact]
