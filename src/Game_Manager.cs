@@ -141,17 +141,16 @@ public class Game_Manager : MonoBehaviour {
 			if(Heart <=0)
 			{
 				GameStation = 10;
+				// Zeroing the time makes the time-out check below false this frame, so the
+				// result is not shown, nor the gold added, twice.
+				Play_Time =0;
 				if(Mission_Type == 1)
 				{
-					// Zeroing the time makes the time-out check below false this frame, so the
-					// result is not shown, nor the gold added, twice.
-					Play_Time =0;
 					Mission_Result_Fail();
 					Fx_GameOver.Play();
 				}
 				else
 				{
-					Play_Time =0;
 					Game_Result_Set();
 					Fx_GameOver.Play();
 				}
