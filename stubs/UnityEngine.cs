@@ -474,7 +474,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Assets that the start program adds under a path, and text files under dataPath/Resources.</summary>
+	/// <summary>Load: assets that the start program adds under a path; LoadAll: text files under dataPath/Resources.</summary>
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
@@ -487,7 +487,7 @@ namespace UnityEngine
 
 		public static Object Load(string path)
 		{
-			return assets.TryGetValue(path, out Object a) ? a : LoadAll(System.IO.Path.GetDirectoryName(path), typeof(TextAsset)).FirstOrDefault(t => t.name == System.IO.Path.GetFileName(path));
+			return assets.TryGetValue(path, out Object a) ? a : null;
 		}
 
 		public static Object[] LoadAll(string path, Type systemTypeInstance)
